@@ -1,5 +1,4 @@
 using System;
-using ConsoliDLL;
 using UnityEngine;
 using UnityEngine.UI;
 

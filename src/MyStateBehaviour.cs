@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using ConsoliDLL;
 
 public class MyStateBehaviour : StateMachineBehaviour
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using InitScripName;
-using Kakera;
 using UnityEngine.Analytics.Experimental;
 using UnityEngine.UI;
 
