@@ -291,7 +291,10 @@ public static class Scenes
         {
             int id = i;
             chair.HairButton[i] = Btn("Style" + n + "_" + i, chair.CuttingButtonsPanel, () => chair.ClickOnStyle(id)).GetComponent<Image>();
-            Obj("Lock", chair.HairButton[i].gameObject, false);
+            chair.HairButton[i].sprite = new Sprite(i + 1 + "");
+            GameObject style = chair.HairButton[i].gameObject;
+            Obj("Lock", style, false);
+            Events(style).Enable.AddListener(() => chair.CheckBtnLock(style));
         }
         chair.HintImage = Img("Wish" + n, chair.CuttingButtonsPanel);
 
