@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Gameplay interface: the coins, the tips and stars of the level, and the level's end. It shows
-/// the complete or failed panel once, when CustomerHandler sets the matching GamePlayValues flag.
+/// the complete or failed panel once, when the matching GamePlayValues flag turns true.
 /// </summary>
 public class UINController : MonoBehaviour
 {
