@@ -66,8 +66,7 @@ public class JobTests : Play
     public void LevelStart()
     {
         GamePlayValues.isLevelFailed = true;
-        PlayerPrefs.SetInt("levelNumber", 10);
-        EngineLoop.Load("GamePlay");
+        LoadLevel(10);
         Assert.Equal("13", TextOf("Total"));
         Assert.Equal("13", TextOf("BriefingCustomers"));
         Assert.Equal("10", TextOf("BriefingLevel"));
@@ -79,8 +78,7 @@ public class JobTests : Play
     [Fact]
     public void CustomersArrive()
     {
-        PlayerPrefs.SetInt("levelNumber", 2);
-        EngineLoop.Load("GamePlay");
+        LoadLevel(2);
         Do("Play 1.4");
         GameObject walker = new[] { Find("Walker1"), Find("Walker2") }.Single(w => w.activeSelf);
         Assert.StartsWith("walk0_", walker.GetComponent<Image>().sprite.name);
@@ -262,8 +260,7 @@ public class JobTests : Play
     public void Sound()
     {
         PlayerPrefs.SetInt("Sound", 0);
-        PlayerPrefs.SetInt("levelNumber", 2);
-        EngineLoop.Load("GamePlay");
+        LoadLevel(2);
         foreach (string source in new[] { "Background", "ButtonSource", "FailedSource", "CompleteSource", "DryerAnim1", "DryerAnim2" })
             Assert.True(Get<AudioSource>(source).mute, source);
         Assert.DoesNotContain("sound:", Output(() => Do("Play")));
@@ -283,8 +280,7 @@ public class JobTests : Play
     [Fact]
     public void Tutorial()
     {
-        PlayerPrefs.SetInt("levelNumber", 1);
-        EngineLoop.Load("GamePlay");
+        LoadLevel(1);
         Assert.False(Shown("Tutorial0"));
         Do("Play");
         Assert.True(Shown("Tutorial0"));

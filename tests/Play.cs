@@ -47,11 +47,17 @@ public abstract class Play
         return output.ToString();
     }
 
-    /// <summary>Starts the level and waits until its first customer sits at a chair.</summary>
-    protected static void Seat(int level)
+    /// <summary>Loads the gameplay scene for a level, as choosing it in the level selection does.</summary>
+    protected static void LoadLevel(int level)
     {
         PlayerPrefs.SetInt("levelNumber", level);
         EngineLoop.Load("GamePlay");
+    }
+
+    /// <summary>Starts the level and waits until its first customer sits at a chair.</summary>
+    protected static void Seat(int level)
+    {
+        LoadLevel(level);
         Do(level == 1 ? "Play Tutorial0 8" : "Play 8");
     }
 

@@ -32,8 +32,7 @@ public class RuleTests : Play
         int[] needed = { 1, 2, 4, 5, 7, 8, 9, 10, 11, 13, 12, 14 };
         for (int level = 1; level <= 12; level++)
         {
-            PlayerPrefs.SetInt("levelNumber", level);
-            EngineLoop.Load("GamePlay");
+            LoadLevel(level);
             Assert.Equal(needed[level - 1].ToString(), TextOf("Total"));
         }
     }
@@ -77,8 +76,7 @@ public class RuleTests : Play
     [Fact]
     public void NoFreeCharacterStopsTheArrivals()
     {
-        PlayerPrefs.SetInt("levelNumber", 3);
-        EngineLoop.Load("GamePlay");
+        LoadLevel(3);
         Do("Play 17");
         CustomerHandler customers = Find("Customers").GetComponent<CustomerHandler>();
         Assert.Equal(2, customers.GeneratedCustomers);
