@@ -342,7 +342,7 @@ public static class Scenes
             g.SetActive(false);
             chair.SittingCustomer.SetActive(true);
             chair.SetReq();
-            chair.OnItems();
+            chair.CheckItemsDone();
             chair.StartTimer();
         });
         foreach (int frames in new[] { 2, 2, 4, 2 })

@@ -1537,11 +1537,6 @@ public class ChairActivity : MonoBehaviour {
 
 
 
-        // Clearing both flags keeps DisaaperCustomer from also adding the shaving price.
-        isYoung = false;
-
-        isFemale = false;
-
 
 
 
@@ -1807,7 +1802,8 @@ public class ChairActivity : MonoBehaviour {
     /// <summary>
     /// The pending invoke is cancelled first so repeated StartTimer calls never leave two loops
     /// draining the bar. Each tick removes 0.00075, which is about 1333 ticks, or about 133 s of
-    /// game time for a full bar. Below 0.11 the face turns sad and the hurry-up sound plays once.
+    /// game time for a full bar. Below 0.11 the face turns sad and the hurry-up sound plays once
+    /// per customer.
     /// </summary>
     public void RightCustomerProgressBar()
 
@@ -1861,10 +1857,9 @@ public class ChairActivity : MonoBehaviour {
 
         else
         {
-            // When the bar runs out, the level fails if a rewarded video has already been shown.
-            // Otherwise the video offer is shown, and only if an ad is loaded; when none is loaded
-            // the loop has stopped and nothing more happens.
-            if (RewardedVideoManger.instance.RVshown == true)
+            // When the bar runs out, the level fails if a rewarded video has already been shown or
+            // no ad is loaded. Otherwise the video offer is shown.
+            if (RewardedVideoManger.instance.RVshown == true || !RewardedVideoManger.instance.IsLoaded())
             {
                 Timer.SetActive(false);
                 Debug.Log("Time End");
@@ -2096,6 +2091,9 @@ public class ChairActivity : MonoBehaviour {
         SittingCustomer.SetActive(false);
 
         offAllItems();
+        // The look flags are cleared only after scoring, so the shaving price is paid, and before
+        // the next customer takes the seat.
+        itemsDone = once = isYoung = isFemale = false;
 
 
 

@@ -58,8 +58,7 @@ public class ChracterManage : MonoBehaviour
     {
         if(AnimCounter > 0)
         {
-            Destroy(GetComponents<SpriteAnimation>()[AnimCounter - 1]);
-            GetComponents<SpriteAnimation>()[AnimCounter - 1].enabled = false;
+            GetComponents<SpriteAnimation>()[AnimCounter - 1].Pause();
         }
 
         StartCoroutine(waitPos(wait));

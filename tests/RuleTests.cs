@@ -88,12 +88,21 @@ public class RuleTests : Play
     public void YoungManIsShavedLast()
     {
         PlayerPrefs.SetInt("CustomerCounter", 3);
-        Seat(2);
+        Seat(3);
         int n = Shown("Customer1") ? 1 : 2;
         ServeToLastComb(n, 0);
         Assert.Equal(new[] { "Shave" + n }, Enabled(n));
         Do($"Shave{n} 2.2");
         Assert.False(Shown("Review" + n));
+        Do("1");
+        Assert.True(Shown("Review" + n));
+        // This customer asked for another style: 0.4 stars pay 8 for the cut and 8 for the shave.
+        Assert.Equal(0.4f, Get<Image>("StarBar" + n).fillAmount, 4);
+        Assert.Equal("16", TextOf("CoinsToGet" + n));
+
+        // The next customer at this chair, look 5, starts again from the apron and isn't shaved.
+        Do($"Collect{n} 9");
+        ServeToLastComb(n, 0);
         Do("1");
         Assert.True(Shown("Review" + n));
     }
