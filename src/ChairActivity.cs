@@ -1873,11 +1873,8 @@ public class ChairActivity : MonoBehaviour {
             }
             else
             {
-                if (RewardedVideoManger.instance.IsLoaded())
-                {
-                    RewardedVideoManger.instance.CurrentChair = this;
-                    RewardedVideoManger.instance.ShowPanel();
-                }
+                RewardedVideoManger.instance.CurrentChair = this;
+                RewardedVideoManger.instance.ShowPanel();
 
             }
 
