@@ -70,23 +70,23 @@ public class ChracterSprites : MonoBehaviour
         Sitting.GetComponent<Image>().sprite = CharcterImages[CustomerCounter].sittingFrames[0];
         customer.GetComponent<ChracterManage>().CurrentChair.sittingImages[0] = CharcterImages[CustomerCounter].sittingFrames[0];
         customer.GetComponent<ChracterManage>().CurrentChair.sittingImages[1] = CharcterImages[CustomerCounter].sittingFrames[1];
-        // Random.Range with ints excludes the upper bound, so num and num2 are each 0 or 1. In
+        // Random.Range with ints excludes the upper bound, so row and column are each 0 or 1. In
         // level 1 both are fixed at 0 so the tutorial always asks for the same result.
-        int num = Random.Range(0, 2);
-        int num2 = Random.Range(0, 2);
+        int row = Random.Range(0, 2);
+        int column = Random.Range(0, 2);
         if (PlayerPrefs.GetInt("levelNumber") == 1)
         {
-            num = num2 = 0;
+            row = column = 0;
         }
         // DoneThings is laid out in rows of four. The request is at row*4+column, and column 3 of
-        // each row is the after-cutting image. For example, num 1 and num2 0 give request 4 and
+        // each row is the after-cutting image. For example, row 1 and column 0 give request 4 and
         // after-cutting 7.
         customer.GetComponent<ChracterManage>().CurrentChair.RequirementSprite =
-            CharcterImages[CustomerCounter].DoneThings[num * 4 + num2];
+            CharcterImages[CustomerCounter].DoneThings[row * 4 + column];
         customer.GetComponent<ChracterManage>().CurrentChair.HintImage.sprite =
-            CharcterImages[CustomerCounter].DoneThings[num * 4 + num2];
+            CharcterImages[CustomerCounter].DoneThings[row * 4 + column];
         customer.GetComponent<ChracterManage>().CurrentChair.AfterCutting =
-            CharcterImages[CustomerCounter].DoneThings[num * 4 + 3];
+            CharcterImages[CustomerCounter].DoneThings[row * 4 + 3];
         customer.GetComponent<ChracterManage>().CurrentChair.WetSprites[0] = CharcterImages[CustomerCounter].sittingFrames[2];
         customer.GetComponent<ChracterManage>().CurrentChair.WetSprites[1] = CharcterImages[CustomerCounter].sittingFrames[3];
         customer.GetComponent<ChracterManage>().CurrentChair.WetSprites[2] = CharcterImages[CustomerCounter].sittingFrames[4];
@@ -99,11 +99,11 @@ public class ChracterSprites : MonoBehaviour
         // One done image per row, in the same column as the request. Three rows are read, so
         // DoneThings needs at least twelve entries.
         customer.GetComponent<ChracterManage>().CurrentChair.DoneImages[0] =
-            CharcterImages[CustomerCounter].DoneThings[num2];
+            CharcterImages[CustomerCounter].DoneThings[column];
         customer.GetComponent<ChracterManage>().CurrentChair.DoneImages[1] =
-            CharcterImages[CustomerCounter].DoneThings[4 + num2];
+            CharcterImages[CustomerCounter].DoneThings[4 + column];
         customer.GetComponent<ChracterManage>().CurrentChair.DoneImages[2] =
-            CharcterImages[CustomerCounter].DoneThings[8 + num2];
+            CharcterImages[CustomerCounter].DoneThings[8 + column];
         customer.GetComponent<ChracterManage>().CurrentChair.AfterCuttingSprites[0] =
             CharcterImages[CustomerCounter].DoneThings[3];
         customer.GetComponent<ChracterManage>().CurrentChair.AfterCuttingSprites[1] =
