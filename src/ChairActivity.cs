@@ -1031,17 +1031,17 @@ public class ChairActivity : MonoBehaviour {
     /// <summary>
     /// Changes only y, keeping the apron's x position.
     /// </summary>
-    public void setApprentPos(float value)
+    public void setApronPos(float value)
 
     {
 
-        GameObject obj = transform.Find("Appren").gameObject;
+        GameObject apron = transform.Find("Appren").gameObject;
 
 
 
-        obj.GetComponent<RectTransform>().anchoredPosition = new Vector2(
+        apron.GetComponent<RectTransform>().anchoredPosition = new Vector2(
 
-            obj.GetComponent<RectTransform>().anchoredPosition.x, value);
+            apron.GetComponent<RectTransform>().anchoredPosition.x, value);
 
 
 

@@ -117,11 +117,11 @@ public class ChracterSprites : MonoBehaviour
 
 
         // Looks 0 and 1 use the first set of eyes, comb animation and smile, and the other looks
-        // use the second set. Each group has its own apprentice offset. The set that is not used
+        // use the second set. Each group has its own apron offset. The set that is not used
         // is hidden.
         if (CustomerCounter==0 || CustomerCounter == 1)
         {
-            customer.GetComponent<ChracterManage>().CurrentChair.setApprentPos(-43.6f);
+            customer.GetComponent<ChracterManage>().CurrentChair.setApronPos(-43.6f);
             customer.GetComponent<ChracterManage>().CurrentChair.eyes1.GetComponent<Image>().sprite = CharcterImages[CustomerCounter].Eyes;
             customer.GetComponent<ChracterManage>().CurrentChair.Eyes = customer.GetComponent<ChracterManage>().CurrentChair.eyes1;
             customer.GetComponent<ChracterManage>().CurrentChair.eyes2.SetActive(false);
@@ -137,7 +137,7 @@ public class ChracterSprites : MonoBehaviour
             // Look 3 also flags the customer as young and not female.
             customer.GetComponent<ChracterManage>().CurrentChair.isYoung = true;
             customer.GetComponent<ChracterManage>().CurrentChair.isFemale = false;
-            customer.GetComponent<ChracterManage>().CurrentChair.setApprentPos(-24.3f);
+            customer.GetComponent<ChracterManage>().CurrentChair.setApronPos(-24.3f);
             customer.GetComponent<ChracterManage>().CurrentChair.eyes2.GetComponent<Image>().sprite = CharcterImages[CustomerCounter].Eyes;
             customer.GetComponent<ChracterManage>().CurrentChair.Eyes = customer.GetComponent<ChracterManage>().CurrentChair.eyes2;
             customer.GetComponent<ChracterManage>().CurrentChair.eyes1.SetActive(false);
@@ -150,7 +150,7 @@ public class ChracterSprites : MonoBehaviour
         }
         else
         {
-            customer.GetComponent<ChracterManage>().CurrentChair.setApprentPos(-13.5f);
+            customer.GetComponent<ChracterManage>().CurrentChair.setApronPos(-13.5f);
             customer.GetComponent<ChracterManage>().CurrentChair.eyes2.GetComponent<Image>().sprite = CharcterImages[CustomerCounter].Eyes;
             customer.GetComponent<ChracterManage>().CurrentChair.Eyes = customer.GetComponent<ChracterManage>().CurrentChair.eyes2;
             customer.GetComponent<ChracterManage>().CurrentChair.eyes1.SetActive(false);
