@@ -241,7 +241,7 @@ public class ChairActivity : MonoBehaviour {
 
     bool itemsDone;
 
-    Sprite iwanttemp;
+    Sprite originalRequest;
 
     public Animator CanvasAnimator;
 
@@ -494,8 +494,8 @@ public class ChairActivity : MonoBehaviour {
     }
 
     /// <summary>
-    /// The sprite is cached in iwanttemp because ClickOnStyle later replaces RequirementSprite,
-    /// while the review must compare the result against the original request.
+    /// The sprite is cached in originalRequest because ClickOnStyle later replaces
+    /// RequirementSprite, while the review must compare the result against the original request.
     /// </summary>
     IEnumerator setRequirement()
 
@@ -503,7 +503,7 @@ public class ChairActivity : MonoBehaviour {
 
         RequirementImage.sprite = RequirementSprite;
 
-        iwanttemp = RequirementSprite;
+        originalRequest = RequirementSprite;
 
 
 
@@ -667,15 +667,15 @@ public class ChairActivity : MonoBehaviour {
 
     }
 
-    public void CheckBtnLock(GameObject a)
+    public void CheckBtnLock(GameObject styleButton)
 
     {
 
-        if (PlayerPrefs.GetInt(a.GetComponent<Image>().sprite.name + "Hair") == 1)
+        if (PlayerPrefs.GetInt(styleButton.GetComponent<Image>().sprite.name + "Hair") == 1)
 
         {
 
-            a.transform.GetChild(0).gameObject.SetActive(false);
+            styleButton.transform.GetChild(0).gameObject.SetActive(false);
 
 
 
@@ -685,7 +685,7 @@ public class ChairActivity : MonoBehaviour {
 
         {
 
-            a.transform.GetChild(0).gameObject.SetActive(true);
+            styleButton.transform.GetChild(0).gameObject.SetActive(true);
 
 
 
@@ -848,7 +848,7 @@ public class ChairActivity : MonoBehaviour {
     /// A style costs 100 coins. When the style is already owned and coins suffice, nothing happens.
     /// The refresh is broadcast from the parent so every chair updates its lock icons.
     /// </summary>
-    public void OnClickBuyStyle(GameObject a)
+    public void OnClickBuyStyle(GameObject styleImage)
 
     {
 
@@ -866,7 +866,7 @@ public class ChairActivity : MonoBehaviour {
 
 
 
-        if (PlayerPrefs.GetInt("Coins") >= 100 && PlayerPrefs.GetInt(a.GetComponent<Image>().sprite.name + "Hair") != 1)
+        if (PlayerPrefs.GetInt("Coins") >= 100 && PlayerPrefs.GetInt(styleImage.GetComponent<Image>().sprite.name + "Hair") != 1)
 
 
 
@@ -876,7 +876,7 @@ public class ChairActivity : MonoBehaviour {
 
 
 
-            PlayerPrefs.SetInt(a.GetComponent<Image>().sprite.name + "Hair", 1);
+            PlayerPrefs.SetInt(styleImage.GetComponent<Image>().sprite.name + "Hair", 1);
 
 
 
@@ -1911,7 +1911,7 @@ public class ChairActivity : MonoBehaviour {
 
 
 
-        Iwant.sprite = iwanttemp;
+        Iwant.sprite = originalRequest;
 
 
 
