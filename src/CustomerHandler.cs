@@ -25,7 +25,7 @@ public class CustomerHandler : MonoBehaviour
     public Text BrifingLevelText;
     public Text BrifingCustomerText;
 
-    int currnetActiveCustomers;
+    int currentActiveCustomers;
 
     int level;
 
@@ -102,13 +102,13 @@ public class CustomerHandler : MonoBehaviour
         {
             
                 int count = 0;
-                int num = Random.Range(0, ChairRange);
+                int index = Random.Range(0, ChairRange);
 
                 // Tries random picks about eleven times, then falls back to scanning for the first
                 // free character.
-                while(!chracters[num].isAvailable)
+                while(!chracters[index].isAvailable)
                 {
-                    num = Random.Range(0, ChairRange);
+                    index = Random.Range(0, ChairRange);
                     count++;
                     if (count>10)
                     {
@@ -118,7 +118,7 @@ public class CustomerHandler : MonoBehaviour
                         {
                             if (chracters[i].isAvailable)
                             {
-                                num = i;
+                                index = i;
                                 break;
                             }
                         }
@@ -127,11 +127,11 @@ public class CustomerHandler : MonoBehaviour
                 }
 
                 // Checked again because the scan can finish without finding a free character.
-                if (chracters[num].isAvailable)
+                if (chracters[index].isAvailable)
                 {
                     GeneratedCustomers++;
-                    ChracterSprites.instance.SetImageToCustomer(chracters[num].gameObject, chracters[num].CurrentChair.SittingCustomer);
-                    chracters[num].NextBoth(1.2f);
+                    ChracterSprites.instance.SetImageToCustomer(chracters[index].gameObject, chracters[index].CurrentChair.SittingCustomer);
+                    chracters[index].NextBoth(1.2f);
 
 
                     Invoke("GenerateNextCustomer", 8f);
