@@ -10,7 +10,7 @@ public class SoundController : MonoBehaviour
 	[HideInInspector]
 	public AudioSource[] temp;
 	AudioSource backGroundSound;
-	AudioSource Button;
+	AudioSource buttonSound;
 	[Space(5)]
 	[Header ("Audio Sources")]
 	public AudioSource faild;
@@ -41,14 +41,14 @@ public class SoundController : MonoBehaviour
 			// Relies on child order: child 0 holds the button source and child 1 the background
 			// source.
 			backGroundSound = transform.GetChild (1).GetComponent<AudioSource> ();
-			Button = transform.GetChild (0).GetComponent<AudioSource> ();
+			buttonSound = transform.GetChild (0).GetComponent<AudioSource> ();
 
 			if (PlayerPrefs.GetInt ("Sound", 1) == 0) {
 
 				StopSound ();
 				faild.mute = true;
 				complete.mute = true;
-				Button.mute = true;
+				buttonSound.mute = true;
 
 				// Inactive chair children are included so sources enabled later start muted too.
 				for (int i = 0; i < Chairs.Length; i++) {
@@ -75,7 +75,7 @@ public class SoundController : MonoBehaviour
 		for (int i = 0; i < temp.Length; i++)
 			temp [i].mute = true;
 		if (PlayerPrefs.GetInt ("Sound", 1) == 1) {
-			Button.mute = false;
+			buttonSound.mute = false;
 			faild.mute=false;
 			complete.mute=false;
 		}
