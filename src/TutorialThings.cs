@@ -33,11 +33,11 @@ public class TutorialThings : MonoBehaviour
         }
     }
 
-    public void CheckNext(int abc)
+    public void CheckNext(int turn)
     {
         if (PlayerPrefs.GetInt("levelNumber") == 1)
         {
-            NextTurn(abc);
+            NextTurn(turn);
         }
     }
 
@@ -58,8 +58,8 @@ public class TutorialThings : MonoBehaviour
     }
 
 
-    public void SetTimeScale(float a) {
-        Time.timeScale = a;
+    public void SetTimeScale(float scale) {
+        Time.timeScale = scale;
     }
 
     /// <summary>
