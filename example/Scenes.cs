@@ -108,7 +108,7 @@ public static class Scenes
         UILevelSelection menu = Obj("LevelSelection").AddComponent<UILevelSelection>();
         menu.totalLevels = 12;
         menu.levelsSelection = Obj("Levels");
-        for (int n = 1; n <= 12; n++)
+        for (int n = 1; n <= menu.totalLevels; n++)
         {
             int level = n;
             GameObject button = Btn("Level" + n, menu.levelsSelection, () => menu.OnLevelClick(level)).gameObject;
@@ -124,7 +124,7 @@ public static class Scenes
         menu.LockPanel = Obj("LockPanel", null, false);
         menu.loadingScreen = Obj("Loading", null, false);
         menu.dots = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < menu.dots.Length; i++)
             menu.dots[i] = Obj("Dot" + i, menu.loadingScreen, false);
         menu.audioSource = Source("UnlockSound", null);
         menu.unlockClip = new AudioClip("level unlock");
@@ -163,7 +163,7 @@ public static class Scenes
 
         ChracterSprites looks = Obj("Looks").AddComponent<ChracterSprites>();
         looks.CharcterImages = new Images[6];
-        for (int k = 0; k < 6; k++)
+        for (int k = 0; k < looks.CharcterImages.Length; k++)
         {
             string style = k == 0 || k == 1 || k == 3 ? "" : "g";
             looks.CharcterImages[k] = new Images
@@ -216,7 +216,7 @@ public static class Scenes
         TutorialThings tutorial = Obj("Tutorial").AddComponent<TutorialThings>();
         tutorial.things = new Button[6];
         tutorial.Hands = new GameObject[6];
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < tutorial.things.Length; i++)
         {
             int turn = i;
             Button hint = tutorial.things[i] = Btn("Tutorial" + i, tutorial.gameObject, null);
@@ -244,8 +244,8 @@ public static class Scenes
         string[] tools = { "Apron", "Spray", "Comb", "Scissor", "Dryer", "Dye", "Shave" };
         UnityAction[] clicks = { chair.OnClickApren, chair.OnClickSpray, chair.OnClickComb, chair.OnClickScissor,
             chair.OnClickDryer, chair.OnClickDye, chair.OnClickShaving };
-        chair.Btns = new GameObject[7];
-        for (int i = 0; i < 7; i++)
+        chair.Btns = new GameObject[tools.Length];
+        for (int i = 0; i < tools.Length; i++)
         {
             chair.Btns[i] = Btn(tools[i] + n, chair.OtherBtns, clicks[i], false).gameObject;
             Obj("Hint", chair.Btns[i], false);
@@ -254,7 +254,7 @@ public static class Scenes
 
         chair.RequirementImage = Img("Request" + n, g, false);
         chair.dots = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < chair.dots.Length; i++)
             chair.dots[i] = Obj("Dot" + n + "_" + i, g, false);
         chair.Timer = Obj("Timer" + n, g, false);
         chair.innerBar = Img("Bar" + n, chair.Timer).gameObject;
@@ -287,7 +287,7 @@ public static class Scenes
 
         chair.CuttingButtonsPanel = Obj("Styles" + n, g, false);
         chair.HairButton = new Image[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < chair.HairButton.Length; i++)
         {
             int id = i;
             chair.HairButton[i] = Btn("Style" + n + "_" + i, chair.CuttingButtonsPanel, () => chair.ClickOnStyle(id)).GetComponent<Image>();
