@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test for each job of the game.</summary>
-public class JobTests : Play
+/// <summary>One test for each feature of the game.</summary>
+public class FeatureTests : Play
 {
     [Fact]
     public void LevelSelectionOpens()
@@ -190,7 +190,7 @@ public class JobTests : Play
         Assert.True(Shown("Review1"));
         Assert.Equal(1, Get<Image>("StarBar1").fillAmount);
         Assert.Equal("20", TextOf("CoinsToGet1"));
-        Assert.Equal(Mathf.FloorToInt(left * 10), UINController.instance.BonusCoins);
+        Assert.Equal(Mathf.FloorToInt(left * Get<ChairActivity>("Chair1").TipFactor), UINController.instance.BonusCoins);
         Assert.Equal("review0", Get<Image>("ReviewBg1").sprite.name);
 
         Do("Collect1");
